@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class Enemy1 : MonoBehaviour {
+	
+	private enemyCratorLevel2 crateEnemyV2;
+	public AudioClip explSound;
+	public GameObject asteroidExplosion;
+	private int asteroidHitTimes = 6;
+	private Vector3 velocity;
+	private float maxVelocity = 150;
+	
+	void Start(){
+		
+		crateEnemyV2 = GameObject.FindGameObjectWithTag ("scripts").GetComponent<enemyCratorLevel2 >();
+		
+		
+	}
+	public void Hit(){
+		
+		asteroidHitTimes--;
+		
+		if(asteroidHitTimes <= 0){
+			Explode();
+		}
+	}
+	void Update(){
+		if(GetComponent<Rigidbody>().velocity.sqrMagnitude > maxVelocity)
+		{
+			GetComponent<Rigidbody>().velocity *= 0.9f;
+		}
+
+	}
+	public void Explode(){
+		Destroy(gameObject);
+		Vector3 pos = new Vector3 (transform.position.x, transform.position.y , transform.position.z);
+		GameObject astExp = Instantiate (asteroidExplosion, pos , transform.rotation) as GameObject;
+		astExp.transform.localScale = astExp.transform.localScale * transform.localScale.x;
+		AudioSource.PlayClipAtPoint (explSound, Camera.main.transform.position);
+		crateEnemyV2.CrateMiniEnemy (transform.position);
+		
+	}
+}
