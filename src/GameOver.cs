@@ -169,7 +169,7 @@ public class GameOver : MonoBehaviour {
 					
 				}
 				else{
-					int subTotal = goldNumber*goldMultiplier + enemyKilled*enemyMultiplier + timeLeft*timeMultiplier + levelBonus;
+					subTotal = goldNumber*goldMultiplier + enemyKilled*enemyMultiplier + timeLeft*timeMultiplier + levelBonus;
 					ftotal = totalGolds + subTotal;
 					PlayerPrefs.SetInt ("totalGolds", ftotal);
 					GUI.Label(
