@@ -201,7 +201,7 @@ public static class Scenes
 		gui.endBack2 = Tex("endBack2");
 		gui.unityAdBack = Tex("adBack");
 		gui.shotGui = Tex("hitFlash");
-		gui.tinyExpSound = Clip("hit");
+		gui.tinyExpSound = Clip("shipHit");
 		gui.goldSound = Clip("coin");
 		gui.goldMultiplier = 10;
 		gui.enemyMultiplier = 20;

@@ -33,7 +33,7 @@ public class Game
 	{
 		Game game = Returning(selected: ship, ships: 5, levels: 4);
 		Application.LoadLevel("level" + level);
-		game.Do("wait");
+		game.Do("wait 11");
 		return game;
 	}
 
@@ -52,12 +52,24 @@ public class Game
 	public static Ship Ship { get { return GameObject.Find("ship").GetComponent<Ship>(); } }
 	public static guiController Hud { get { return GameObject.Find("scripts").GetComponent<guiController>(); } }
 
+	// Moves every object with the tag but the kept ones far out of the way and holds them still.
+	public static void Park(string tag, params GameObject[] kept)
+	{
+		GameObject[] all = GameObject.FindGameObjectsWithTag(tag);
+		for (int i = 0; i < all.Length; i++)
+			if (System.Array.IndexOf(kept, all[i]) < 0)
+			{
+				all[i].transform.position = new Vector3(-80 + 5 * i, 0, -80);
+				all[i].GetComponent<Rigidbody>().velocity = Vector3.zero;
+			}
+	}
+
 	// Holds a target still in front of the ship and fires for the given frames.
-	public void ShootDown(GameObject target, int frames)
+	public string ShootDown(GameObject target, int frames)
 	{
 		Transform ship = Ship.transform;
 		target.transform.position = ship.position + ship.forward * 8;
 		target.GetComponent<Rigidbody>().velocity = Vector3.zero;
-		Do("key space " + frames);
+		return Do("key space " + frames) + Do("wait 10");
 	}
 }
