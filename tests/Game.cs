@@ -10,7 +10,7 @@ using Xunit;
 
 public class Game
 {
-	public static readonly string File = Path.Combine(Path.GetTempPath(), "space-shooter-tests-progress.txt");
+	public static readonly string File = Path.Combine(Path.GetTempPath(), "space-shooter-tests-" + System.Environment.ProcessId + ".txt");
 	readonly Player player = new Player();
 	public string screen;
 

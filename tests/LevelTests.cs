@@ -35,6 +35,7 @@ public class LevelTests
 	public void KeysTurnThrustReverseAndFire()
 	{
 		Game game = Game.InLevel(1);
+		Game.Park("asteroid");
 		Rigidbody body = Game.Ship.GetComponent<Rigidbody>();
 		game.Do("key up 20");
 		Assert.True(body.velocity.z > 5f);
