@@ -171,7 +171,7 @@ public static class Scenes
 			asteroids.enemyMinSize = 2;
 			asteroids.enemyMaxSize = 5;
 			asteroids.numberOfAsteroids = 8;
-			asteroids.asteroid = level == 1 ? Target<Asteroid>("asteroid", "asteroid", 1) : Target<Asteroid2>("asteroid2", "asteroid", 1);
+			asteroids.asteroid = level == 1 ? Target<Asteroid>("asteroid", "asteroid", 1, false) : Target<Asteroid2>("asteroid2", "asteroid", 1, false);
 			Child(asteroids.asteroid, "rock", "Untagged", Vector3.zero, 0);
 			asteroids.worldEdgeUp = up; asteroids.worldEdgeDwn = down; asteroids.worldEdgeLeft = left; asteroids.worldEdgeRight = right;
 		}
@@ -179,8 +179,8 @@ public static class Scenes
 		{
 			enemyCratorLevel2 enemies = scripts.AddComponent<enemyCratorLevel2>();
 			enemies.numberOfAsteroids = 5;
-			enemies.asteroid = Target<Enemy1>("enemy1", "asteroid", 1.5f);
-			enemies.miniEnemy = enemies.miniEnemy2 = Target<MiniEnemy>("miniEnemy", "miniEnemy", 0.5f);
+			enemies.asteroid = Target<Enemy1>("enemy1", "asteroid", 1.5f, true);
+			enemies.miniEnemy = enemies.miniEnemy2 = Target<MiniEnemy>("miniEnemy", "miniEnemy", 0.5f, false);
 			enemies.worldEdgeUp = up; enemies.worldEdgeDwn = down; enemies.worldEdgeLeft = left; enemies.worldEdgeRight = right;
 		}
 		goldCrator line = scripts.AddComponent<goldCrator>();
@@ -256,11 +256,15 @@ public static class Scenes
 		return go;
 	}
 
-	// A target prefab: explodes with a sound into an effect.
-	static GameObject Target<T>(string name, string tag, float radius) where T : MonoBehaviour
+	// A target prefab: explodes with a sound into an effect; drag slows its drift. A tall one is
+	// pushed off the plane too, so its collider spans the field's height to stay in the beams' reach.
+	static GameObject Target<T>(string name, string tag, float radius, bool tall) where T : MonoBehaviour
 	{
-		GameObject go = Body(Engine.Prefab(name), radius);
+		GameObject go = Engine.Prefab(name);
 		go.tag = tag;
+		go.AddComponent<Rigidbody>().drag = 1;
+		if (tall) go.AddComponent<BoxCollider>().size = new Vector3(2 * radius, 40, 2 * radius);
+		else go.AddComponent<SphereCollider>().radius = radius;
 		T script = go.AddComponent<T>();
 		typeof(T).GetField("explSound").SetValue(script, Clip("explosion"));
 		typeof(T).GetField("asteroidExplosion").SetValue(script, Effect("explosion", 1));

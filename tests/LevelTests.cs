@@ -208,7 +208,7 @@ public class LevelTests
 			GameObject mini = Tagged("miniEnemy")[0];
 			Game.Park("miniEnemy");
 			mini.transform.position = new Vector3(40, 0, 40);
-			game.Do("wait 100");
+			game.Do("wait 200");
 			float distance = Vector3.Distance(mini.transform.position, Game.Ship.transform.position);
 			if (level == 4) Assert.True(distance < 40f);
 			else Assert.True(distance > 50f);
