@@ -22,12 +22,12 @@ public class LevelTests
 	{
 		foreach (int number in new[] { 3, 6 })
 		{
-			Game.InLevel(1, number);
+			Game game = Game.InLevel(1, number);
 			GameObject ship = GameObject.Find("ship");
 			Assert.Equal("ship" + number, ship.tag);
 			Assert.Equal(0f, ship.transform.position.x);
 			Assert.Equal(0f, ship.transform.position.z);
-			Assert.Single(Engine.Live(), o => o.tag.StartsWith("ship"));
+			Assert.Single(Regex.Matches(game.Do("objects"), "\\[ship\\d\\]"));
 		}
 	}
 

@@ -2,6 +2,7 @@
 // the labels' language.
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -55,7 +56,7 @@ public class MenuTests
 		game.Click("How To Play?");
 		game.Click(" Main");
 		game.Do("wait");
-		Assert.Single(Engine.Live(), o => o.name == "_backgroundmusic");
+		Assert.Single(Regex.Matches(game.Do("objects"), "^_backgroundmusic ", RegexOptions.Multiline));
 		Assert.True(music == GameObject.Find("_backgroundmusic"));
 		game.Click("Play Game");
 		game.Click("  Play");

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public class Scene
+		internal class Scene
 		{
 			public string name;
 			public Action build;
@@ -25,21 +25,20 @@ namespace UnityEngine
 			public int wakeFrame;
 		}
 
-		public static readonly List<Scene> scenes = new List<Scene>();
+		internal static readonly List<Scene> scenes = new List<Scene>();
 		internal static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly List<Object> toDestroy = new List<Object>();
+		internal static readonly List<GameObject> toDestroy = new List<GameObject>();
 		private static readonly List<Routine> routines = new List<Routine>();
 		private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-		// What the latest frame drew, and what was heard since the host last took it.
+		// What the latest frame drew, and what was heard since the player last printed.
 		public static readonly List<string> drawn = new List<string>();
-		public static readonly List<string> heard = new List<string>();
-		public static int frameCount { get; private set; }
+		internal static readonly List<string> heard = new List<string>();
+		internal static int frameCount { get; private set; }
 		public static bool quit;
-		public static bool loadedLastFrame { get; private set; }
-		public static Vector2? click;
+		internal static bool loadedLastFrame { get; private set; }
+		internal static Vector2? click;
 		internal static string levelToLoad;
-		private static readonly List<string> drawing = new List<string>();
 
 		public static void AddScene(string name, Action build) { scenes.Add(new Scene { name = name, build = build }); }
 
@@ -51,12 +50,10 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static GameObject[] Live() { return objects.ToArray(); }
-
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) Kill(go);
-			scenes.Clear(); toDestroy.Clear(); routines.Clear(); drawn.Clear(); drawing.Clear(); heard.Clear();
+			scenes.Clear(); toDestroy.Clear(); routines.Clear(); drawn.Clear(); heard.Clear();
 			frameCount = 0; quit = false; click = null; levelToLoad = null; loadedLastFrame = false;
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
 			Input.Reset();
@@ -73,10 +70,10 @@ namespace UnityEngine
 			scenes[index].build();
 		}
 
-		public static void Frame()
+		internal static void Frame()
 		{
 			frameCount++;
-			drawing.Clear();
+			drawn.Clear();
 			bool any = true;
 			while (any)
 			{
@@ -91,15 +88,9 @@ namespace UnityEngine
 			Physics.Step();
 			foreach (MonoBehaviour b in Behaviours()) if (b.started) Send(b, "OnGUI");
 			click = null;
-			foreach (Object o in toDestroy.ToArray())
-			{
-				if (o is GameObject go) Kill(go);
-				else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
-			}
+			foreach (GameObject go in toDestroy.ToArray()) Kill(go);
 			toDestroy.Clear();
 			Input.EndFrame();
-			drawn.Clear();
-			drawn.AddRange(drawing);
 			loadedLastFrame = levelToLoad != null;
 			if (levelToLoad != null)
 			{
@@ -109,7 +100,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Draw(string line) { drawing.Add(line); }
+		internal static void Draw(string line) { drawn.Add(line); }
 
 		private static List<MonoBehaviour> Behaviours()
 		{

@@ -22,18 +22,17 @@ namespace UnityEngine
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		// Takes effect at the end of the frame.
+		// Destroys a GameObject at the end of the frame.
 		public static void Destroy(Object obj)
 		{
-			if (obj == null) return;
-			if (obj is GameObject go) go.dying = true;
-			Engine.toDestroy.Add(obj);
+			if (!(obj is GameObject go) || go.destroyed) return;
+			go.dying = true;
+			Engine.toDestroy.Add(go);
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-			go.transform.root.gameObject.keep = true;
+			((GameObject)obj).transform.root.gameObject.keep = true;
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -50,7 +49,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -78,7 +76,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		public Component AddComponent(Type type)
+		private Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -126,7 +124,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
@@ -145,9 +143,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
