@@ -37,8 +37,6 @@ public class Beam : MonoBehaviour {
 				if(mScript != null)
 					mScript.Hit();
 
-				Instantiate(tinyExplosion, transform.position, transform.rotation);
-
 				AudioSource.PlayClipAtPoint (tinyExpSound, Camera.main.transform.position);
 				Destroy(gameObject);
 			}			

@@ -93,7 +93,7 @@ public class Joystick : TouchLogic {
                           0.0f);
 
     // Get joystick delta
-    joyDelta = new Vector3(newJPos.x - oJoyPos.x, 0, (newJPos.y - oJoyPos.z)).normalized;
+    joyDelta = new Vector3(newJPos.x - oJoyPos.x, 0, (newJPos.y - oJoyPos.y)).normalized;
 
 
     return newJPos;

@@ -14,7 +14,9 @@ public class Manager : Singleton<Manager>
     public string getString(string s_id)
     {
 
-        int index_lang = 0, index_sid = 0;
+        // English (index 10) serves a language missing from the table; an id missing from the
+        // English list is returned as it is.
+        int index_lang = 10, index_sid = -1;
          string lang = (Application.systemLanguage + string.Empty);
         for (int i = 0; i < lang_code.Length; i++)
         {
@@ -30,6 +32,7 @@ public class Manager : Singleton<Manager>
                 index_sid = i;
             }
         }
+        if (index_sid < 0) return s_id;
         if (arraysofLang[index_lang][index_sid] == string.Empty) return arraysofLang[10][index_sid];
         else return arraysofLang[index_lang][index_sid];
 

@@ -115,12 +115,13 @@ public class caliration : MonoBehaviour {
 		if(!notCalibrated)
 			StartCoroutine(loadMain());
 
-		// The font is halved only for the instruction label and doubled again right after, so the
-		// count and status labels use the full size.
-		calibrateStyle.fontSize = calibrateStyle.fontSize/2;
-		GUI.Label(new Rect(Screen.width/3,Screen.height/5,Screen.width/3,Screen.height/4),Singleton<Manager>.Instance.getString("Tile Your Device to Move the Ship!"), calibrateStyle);
-		calibrateStyle.fontSize = calibrateStyle.fontSize*2;
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),background,ScaleMode.StretchToFill,true,1);
+		// The font is halved only for the instruction label and restored right after, so the
+		// count and status labels use the full size.
+		int fontSize = calibrateStyle.fontSize;
+		calibrateStyle.fontSize = fontSize/2;
+		GUI.Label(new Rect(Screen.width/3,Screen.height/5,Screen.width/3,Screen.height/4),Singleton<Manager>.Instance.getString("Tile Your Device to Move the Ship!"), calibrateStyle);
+		calibrateStyle.fontSize = fontSize;
 		// Shows the remaining scored hits, 3 down to 1, once the warm-up hit has happened.
 		if(timesHitLeft < 4 && timesHitLeft > 0){
 			GUI.Label(new Rect(Screen.width/3,Screen.height/3,Screen.width/3,Screen.height/3)," " + timesHitLeft,calibrateStyle);

@@ -221,13 +221,17 @@ public class guiController : MonoBehaviour
 		if (displayShot)
 		{
 			
-			// The flash covers the screen for 0.2 s, and the sound plays on every GUI pass during
-			// it.
+			// The flash covers the screen for 0.2 s, counted on repaint passes only, and the sound
+			// plays once, on its first one.
 			if (shoutDisplaTime >0)
 			{
 				GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),shotGui);
-				shoutDisplaTime -= Time.deltaTime;
-                AudioSource.PlayClipAtPoint(tinyExpSound, Camera.main.transform.position);
+				if (Event.current.type == EventType.Repaint)
+				{
+					if (shoutDisplaTime == .2f)
+						AudioSource.PlayClipAtPoint(tinyExpSound, Camera.main.transform.position);
+					shoutDisplaTime -= Time.deltaTime;
+				}
 			}
 			else
 			{

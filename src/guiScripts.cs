@@ -141,9 +141,10 @@ public class guiScripts : MonoBehaviour {
 		//Move 3D text down to its resting position
 		float myPos = -3;
 		float currPos = text3D.transform.position.y;
-		// Each frame the label covers a deltaTime share of the remaining distance to y = -3, so it
-		// eases down after the arrows reset it to y = 0.
-		currPos = Mathf.Lerp(currPos, myPos, Time.deltaTime);
+		// Each frame's repaint pass moves the label a deltaTime share of the remaining distance to
+		// y = -3, so it eases down after the arrows reset it to y = 0.
+		if (Event.current.type == EventType.Repaint)
+			currPos = Mathf.Lerp(currPos, myPos, Time.deltaTime);
 		text3D.transform.position = new Vector3(text3D.transform.position.x, currPos, text3D.transform.position.z);
 		
 		//Update the string of 3d text
@@ -291,9 +292,10 @@ public class guiScripts : MonoBehaviour {
 			if(GUI.Button(new Rect(Screen.width / 3, Screen.height * 2 / 3 - cBtnHeight, Screen.width / 3, cBtnHeight), "<" + Singleton<Manager>.Instance.getString("OK")+">", btnStyle)){
 				
 				unLockMode = false;
-				// Gold is checked again on OK; a player who could not afford the ship just closes
-				// the lightbox. With 5000 gold, buying ship 3 for 4000 leaves 1000.
-				if(PlayerPrefs.GetInt("totalGolds") >= unlockCost){
+				// OK pays only for an unlock that UnlockShip found affordable, and gold is checked
+				// again; a player who could not afford the ship just closes the lightbox. With 5000
+				// gold, buying ship 3 for 4000 leaves 1000.
+				if(unlockShipNo > 1 && PlayerPrefs.GetInt("totalGolds") >= unlockCost){
 					PlayerPrefs.SetInt("totalGolds", PlayerPrefs.GetInt("totalGolds") - unlockCost);
 					// Stores the new highest unlocked ship and selects it straight away.
 					PlayerPrefs.SetInt("shipNumber", unlockShipNo);

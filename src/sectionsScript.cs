@@ -176,10 +176,10 @@ public class sectionsScript : MonoBehaviour
 			if (GUI.Button(new Rect(Screen.width/3,Screen.height *2 / 3 - cBtnHeight ,Screen.width/3,cBtnHeight), "<"+ Singleton<Manager>.Instance.getString("OK") +">", btnBackStyle))
 	        {
 	            unLockMode=false;
-	            // OK always closes the dialog but deducts only when the balance covers the cost:
-	            // 6000 gold on level 3 leaves 1000 and saves 3, which also opens level 2, since
-	            // the buttons compare with >=.
-	            if (PlayerPrefs.GetInt("totalGolds") >= unlockCost)
+	            // OK always closes the dialog but deducts only for an unlock that UnlockLevel found
+	            // affordable and the balance still covers: 6000 gold on level 3 leaves 1000 and
+	            // saves 3, which also opens level 2, since the buttons compare with >=.
+	            if (unlockLevelNo > 1 && PlayerPrefs.GetInt("totalGolds") >= unlockCost)
 			    {
 			        PlayerPrefs.SetInt("totalGolds",PlayerPrefs.GetInt("totalGolds") - unlockCost);
 			        PlayerPrefs.SetInt("levelNumber",unlockLevelNo);
@@ -200,7 +200,9 @@ public class sectionsScript : MonoBehaviour
 		}
 		//golds
 		GUI.Label(new Rect(Screen.width / 2 - guiImageSize / 4, 0, guiImageSize / 2, totalGoldStyle.fontSize * 3.6f), string.Empty + PlayerPrefs.GetInt("totalGolds"), totalGoldStyle);
-		// WATCH and DONT WANT both close the prompt and the unlock dialog.
+		// WATCH and DONT WANT both close the prompt and the unlock dialog; a video that stops
+		// being ready closes the prompt, so the level buttons show again.
+		if (!Advertisement.IsReady("rewardedVideo")) needSomeGold = false;
 		if (Advertisement.IsReady("rewardedVideo") && needSomeGold)
         {
            GUI.depth =1;
@@ -231,7 +233,7 @@ public class sectionsScript : MonoBehaviour
 	}
     /// <summary>
     /// Any click opens the dialog, but the level number is recorded only when the balance covers
-    /// the cost, which decides what the dialog shows and what OK saves.
+    /// the cost, and is 0 otherwise, which decides what the dialog shows and what OK saves.
     /// </summary>
     void UnlockLevel(int cost , int levelNo)
     {
@@ -242,6 +244,10 @@ public class sectionsScript : MonoBehaviour
         {
         unlockLevelNo = levelNo;
            
+        }
+        else
+        {
+            unlockLevelNo = 0;
         }
         
     }

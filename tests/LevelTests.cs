@@ -280,12 +280,16 @@ public class LevelTests
 		Game.Park("asteroid");
 		game.Do("wait 200");
 		GameObject beamPrefab = GameObject.Find("scripts").GetComponent<bigEnemyCreator>().bigEnemy.GetComponent<BigEnemy>().beamPrefab;
+		string shown = "";
 		for (int i = 0; i < 3; i++)
 		{
 			Object.Instantiate(beamPrefab, Game.Ship.transform.position, Quaternion.identity);
-			Assert.Contains("texture (0, 0, 800, 480) hitFlash", game.Do("wait"));
+			string frame = game.Do("wait");
+			Assert.Contains("texture (0, 0, 800, 480) hitFlash", frame);
 			Assert.Equal(i < 2 ? 3 : 2, Game.Hud.lifeLeft);
+			shown += frame + game.Do("wait 12");
 		}
+		Assert.Equal(3, Regex.Matches(shown, "sound shipHit").Count);
 		game.Do("wait 200");
 		GameObject enemy = Tagged("asteroid")[0];
 		enemy.transform.position = Game.Ship.transform.position;

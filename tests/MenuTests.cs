@@ -14,6 +14,7 @@ public class MenuTests
 		Game game = new Game();
 		Assert.Equal("calibration", game.Scene);
 		Assert.Contains("\"Tile Your Device to Move the Ship!\"", game.screen);
+		Assert.True(game.screen.IndexOf("calibrationBackground") < game.screen.IndexOf("Tile Your Device"));
 		Assert.Equal(new[] { 1, 1000, 1, 1, 0 }, new[] { "selectedShip", "totalGolds", "shipNumber", "levelNumber", "XorY" }.Select(PlayerPrefs.GetInt));
 	}
 

@@ -79,6 +79,19 @@ public class ShopTests
 		game.Do(Left);
 		Assert.Contains("\"Select\"", game.screen);
 		Assert.DoesNotContain("\"Unlock\"", game.screen);
+
+		// Gold that arrives while a refused unlock is open buys nothing on OK.
+		game = Shop(1900);
+		game.Do(Right);
+		game.Click("Unlock");
+		game.Do(AdButton);
+		game.Click("WATCH");
+		game.Click("Unlock");
+		game.Do("wait 50");
+		game.Click("<OK>");
+		Assert.Equal(2100, PlayerPrefs.GetInt("totalGolds"));
+		Assert.Equal(1, PlayerPrefs.GetInt("shipNumber"));
+		Assert.Equal(1, PlayerPrefs.GetInt("selectedShip"));
 	}
 
 	[Fact]
@@ -120,6 +133,16 @@ public class ShopTests
 		Assert.Equal(4, PlayerPrefs.GetInt("levelNumber"));
 		game.Do("click 480 240");
 		Assert.Equal("level3", game.Scene);
+
+		game = Sections(2400);
+		game.Do("click 320 240");
+		game.Do(AdButton);
+		game.Click("WATCH");
+		game.Do("click 320 240");
+		game.Do("wait 50");
+		game.Click("<OK>");
+		Assert.Equal(2600, PlayerPrefs.GetInt("totalGolds"));
+		Assert.Equal(1, PlayerPrefs.GetInt("levelNumber"));
 	}
 
 	[Fact]

@@ -5,6 +5,15 @@ namespace UnityEngine
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
+	public enum EventType { Repaint }
+
+	// The GUI event being handled: OnGUI runs once a frame here, as its repaint pass.
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public class Font : Object { }
 
 	public class GUIStyle
