@@ -38,8 +38,7 @@ public class Asteroid : MonoBehaviour {
 	}
 	public void Explode(){
 		crateGoldv2.crateGolds (transform.position);
-		Vector3 pos = new Vector3 (transform.position.x, transform.position.y , transform.position.z);
-		GameObject astExp = Instantiate (asteroidExplosion, pos ,Quaternion.Euler (0, 0, 0)) as GameObject;
+		Instantiate (asteroidExplosion, transform.position ,Quaternion.Euler (0, 0, 0));
 		AudioSource.PlayClipAtPoint (explSound, Camera.main.transform.position);
 		Destroy (gameObject);
 

@@ -38,8 +38,7 @@ public class Asteroid2 : MonoBehaviour {
 	}
 	public void Explode(){
 
-		Vector3 pos = new Vector3 (transform.position.x, transform.position.y , transform.position.z);
-		GameObject astExp = Instantiate (asteroidExplosion, pos , transform.rotation) as GameObject;
+		GameObject astExp = Instantiate (asteroidExplosion, transform.position , transform.rotation) as GameObject;
 		astExp.transform.localScale = astExp.transform.localScale * transform.localScale.x;
 		AudioSource.PlayClipAtPoint (explSound, Camera.main.transform.position);
 		Destroy (gameObject);

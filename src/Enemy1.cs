@@ -32,8 +32,7 @@ public class Enemy1 : MonoBehaviour {
 	}
 	public void Explode(){
 		Destroy(gameObject);
-		Vector3 pos = new Vector3 (transform.position.x, transform.position.y , transform.position.z);
-		GameObject astExp = Instantiate (asteroidExplosion, pos , transform.rotation) as GameObject;
+		GameObject astExp = Instantiate (asteroidExplosion, transform.position , transform.rotation) as GameObject;
 		astExp.transform.localScale = astExp.transform.localScale * transform.localScale.x;
 		AudioSource.PlayClipAtPoint (explSound, Camera.main.transform.position);
 		crateEnemyV2.CrateMiniEnemy (transform.position);

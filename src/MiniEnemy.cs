@@ -73,9 +73,7 @@ public class MiniEnemy : MonoBehaviour {
   {
     Destroy(gameObject);
 
-    Vector3 newPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-
-    GameObject tempExplosion = (GameObject)Instantiate(asteroidExplosion, newPos, transform.rotation);
+    GameObject tempExplosion = (GameObject)Instantiate(asteroidExplosion, transform.position, transform.rotation);
     tempExplosion.transform.localScale = tempExplosion.transform.localScale * transform.localScale.x;
 
     AudioSource.PlayClipAtPoint(explSound, Camera.main.transform.position);

@@ -44,6 +44,6 @@ public class bigEnemyCreator : MonoBehaviour {
 		Vector3 wantedPos = new Vector3 (Random.Range (xLeft, xRight), 0, Random.Range (zDwn, zUp));
 		Quaternion rotation = Quaternion.Euler(0, 0, 0);
 
-		GameObject crateObject = Instantiate(bigEnemy, wantedPos, rotation) as GameObject;
+		Instantiate(bigEnemy, wantedPos, rotation);
     }
 }

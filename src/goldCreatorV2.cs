@@ -29,12 +29,11 @@ public class goldCreatorV2 : MonoBehaviour {
 		// Integer Random.Range excludes its maximum, so the defaults give 10 to 19 pieces.
 		int numberOfGolds = Random.Range(min, max);
 
-		int numberOfGolds1 = numberOfGolds;
 		double radius = 0.8f;
 		// Pieces are spread evenly by angle, so 12 pieces sit 30 degrees apart.
-		double tetha = (2 * System.Math.PI) / numberOfGolds1;
+		double tetha = (2 * System.Math.PI) / numberOfGolds;
 		
-		for(int i = 1 ; i <= numberOfGolds1 ; i++){
+		for(int i = 1 ; i <= numberOfGolds ; i++){
 			double angle = tetha * i;
 			float xCoord = (float)(astPos.x + radius * System.Math.Cos(angle));
 			float zCoord = (float)(astPos.z + radius * System.Math.Sin(angle));

@@ -143,7 +143,7 @@ public class guiController : MonoBehaviour
 		{
 			// With 60 seconds and guiTime 14.7 this gives 45, shown as "00:45"; guiTime 0 gives
 			// "01:00".
-			restSeconds = (int)((float)countDownSeconds - guiTime);
+			restSeconds = (int)(countDownSeconds - guiTime);
 			roundedRestSeconds = Mathf.CeilToInt(restSeconds);
 			displaySeconds = roundedRestSeconds % 60;
 			displayMinutes = roundedRestSeconds / 60;
