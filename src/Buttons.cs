@@ -4,7 +4,7 @@ using UnityEngine;
 public class Buttons : MonoBehaviour {
 	
 	GameObject spaceShip;
-	RaycastHit rayCostHit;
+	RaycastHit rayCastHit;
 
 	public GUIStyle upstyle;
 	public GUIStyle dwnstyle;

@@ -23,7 +23,7 @@ public class GameOver : MonoBehaviour {
 	private float enemyTime;
 	private float timeTime;
 	private float totalTime;
-	private float timeConstand = 0.5f;
+	private float timeConstant = 0.5f;
 	private int goldMultiplier;
 	private int enemyMultiplier;
 	private int timeMultiplier;
@@ -45,10 +45,10 @@ public class GameOver : MonoBehaviour {
 
 		totalGolds = PlayerPrefs.GetInt ("totalGolds");
 
-		goldTime = timeConstand * 1;
-		enemyTime = timeConstand * 2;
-		timeTime = timeConstand * 3;
-		totalTime = timeConstand * 4;
+		goldTime = timeConstant * 1;
+		enemyTime = timeConstant * 2;
+		timeTime = timeConstant * 3;
+		totalTime = timeConstant * 4;
 
 	}
 
@@ -64,7 +64,7 @@ public class GameOver : MonoBehaviour {
 				
 	}
 	public void Setter 	(float imageSize, Texture endBack1, Texture endBack2, Texture unityAdBack, Texture goldT, GUIStyle styleEnd, 
-	                     int goldM, int enemyM, int timeM, int bunusM,GUIStyle adStyle, AudioClip gSound){
+	                     int goldM, int enemyM, int timeM, int bonusM,GUIStyle adStyle, AudioClip gSound){
 
 
 		if(styleEnd.fontSize % 2 != 0)
@@ -83,7 +83,7 @@ public class GameOver : MonoBehaviour {
 		goldMultiplier = goldM;
 		enemyMultiplier = enemyM;
 		timeMultiplier = timeM;
-		bonusMultiplier = bunusM;	
+		bonusMultiplier = bonusM;	
 		adButtonStyle = adStyle;
 	}
 

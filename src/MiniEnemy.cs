@@ -43,10 +43,10 @@ public class MiniEnemy : MonoBehaviour {
     {
       target = GameObject.FindGameObjectWithTag(targetShipName).transform;
 
-      float objectY = target.eulerAngles.y;
-      float b = transform.eulerAngles.y;
+      float wantedRotationAngle = target.eulerAngles.y;
+      float currentRotationAngle = transform.eulerAngles.y;
       
-      b = Mathf.LerpAngle(b, objectY, rotationDamping * Time.deltaTime);
+      currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
       
       GetComponent<Rigidbody>().AddForce(transform.forward * 10.0f, ForceMode.Acceleration);
       

@@ -39,7 +39,7 @@ public class Ship : MonoBehaviour {
   
   // it stores the last created boosters
   private Rigidbody instanBooster;
-  private bool isntanBoosterExists = false;
+  private bool isInstanBoosterExists = false;
   
   // it stores type of beam
   private Beam beamObj;

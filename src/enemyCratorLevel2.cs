@@ -57,10 +57,10 @@ public class enemyCratorLevel2 : MonoBehaviour {
 		double radius = 0.8f;
 		// Four minis sit 90 degrees apart on a 0.8-unit circle: i from 1 to 4 gives 90, 180, 270
 		// and 360 degrees.
-		double tetha = (2 * System.Math.PI) / numberOfMinis;
+		double theta = (2 * System.Math.PI) / numberOfMinis;
 
 		for(int i = 1 ; i <= numberOfMinis ; i++){
-			double angle = tetha * i;
+			double angle = theta * i;
 			float xCoord = (float)(astPos.x + radius * System.Math.Cos(angle));
 			float zCoord = (float)(astPos.z + radius * System.Math.Sin(angle));
 			Vector3 gPos = new Vector3(xCoord, 0, zCoord);

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class entranceButtons : MonoBehaviour {
 	
-	private RaycastHit rayCostHit;
+	private RaycastHit rayCastHit;
     public GUIStyle btnStyle;
 
     private bool XorY;

@@ -31,10 +31,10 @@ public class goldCreatorV2 : MonoBehaviour {
 
 		double radius = 0.8f;
 		// Pieces are spread evenly by angle, so 12 pieces sit 30 degrees apart.
-		double tetha = (2 * System.Math.PI) / numberOfGolds;
+		double theta = (2 * System.Math.PI) / numberOfGolds;
 		
 		for(int i = 1 ; i <= numberOfGolds ; i++){
-			double angle = tetha * i;
+			double angle = theta * i;
 			float xCoord = (float)(astPos.x + radius * System.Math.Cos(angle));
 			float zCoord = (float)(astPos.z + radius * System.Math.Sin(angle));
 			

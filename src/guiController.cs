@@ -74,7 +74,7 @@ public class guiController : MonoBehaviour
 	/// Seconds left of the current hit flash; it is reset to 0.2 when a flash ends, so the next one
 	/// lasts as long.
 	/// </summary>
-	private float shoutDisplaTime=.2f;
+	private float shotDisplayTime=.2f;
 
 	void Start()
 	{
@@ -223,20 +223,20 @@ public class guiController : MonoBehaviour
 			
 			// The flash covers the screen for 0.2 s, counted on repaint passes only, and the sound
 			// plays once, on its first one.
-			if (shoutDisplaTime >0)
+			if (shotDisplayTime >0)
 			{
 				GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),shotGui);
 				if (Event.current.type == EventType.Repaint)
 				{
-					if (shoutDisplaTime == .2f)
+					if (shotDisplayTime == .2f)
 						AudioSource.PlayClipAtPoint(tinyExpSound, Camera.main.transform.position);
-					shoutDisplaTime -= Time.deltaTime;
+					shotDisplayTime -= Time.deltaTime;
 				}
 			}
 			else
 			{
 				displayShot= false;
-				shoutDisplaTime = .2f;
+				shotDisplayTime = .2f;
 			}
 			
 		}

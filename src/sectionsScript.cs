@@ -148,8 +148,8 @@ public class sectionsScript : MonoBehaviour
         	GUI.DrawTexture(new Rect(Screen.width/4,Screen.height/4,Screen.width/2,Screen.height/2),unlockBack);
 			// The font and size are saved so that the smaller default-font style used for the
 			// dialog text is restored before the OK button.
-			int x = btnBackStyle.fontSize;
-			Font f = btnBackStyle.font;
+			int currGuiStyleFontSize = btnBackStyle.fontSize;
+			Font currGuiStyleFont = btnBackStyle.font;
 			btnBackStyle.font = null;
 			btnBackStyle.fontSize = btnBackStyle.fontSize * 3 / 4;
 			btnBackStyle.alignment =TextAnchor.MiddleCenter;
@@ -171,8 +171,8 @@ public class sectionsScript : MonoBehaviour
             {
                needSomeGold=true;
             }
-			btnBackStyle.fontSize =x;
-			btnBackStyle.font = f;
+			btnBackStyle.fontSize =currGuiStyleFontSize;
+			btnBackStyle.font = currGuiStyleFont;
 			if (GUI.Button(new Rect(Screen.width/3,Screen.height *2 / 3 - cBtnHeight ,Screen.width/3,cBtnHeight), "<"+ Singleton<Manager>.Instance.getString("OK") +">", btnBackStyle))
 	        {
 	            unLockMode=false;
