@@ -38,7 +38,7 @@ public class Asteroid : MonoBehaviour {
 	}
 	public void Explode(){
 		crateGoldv2.crateGolds (transform.position);
-		Instantiate (asteroidExplosion, transform.position ,Quaternion.Euler (0, 0, 0));
+		Instantiate (asteroidExplosion, transform.position ,Quaternion.identity);
 		AudioSource.PlayClipAtPoint (explSound, Camera.main.transform.position);
 		Destroy (gameObject);
 

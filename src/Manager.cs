@@ -33,7 +33,7 @@ public class Manager : Singleton<Manager>
             }
         }
         if (index_sid < 0) return s_id;
-        if (arraysofLang[index_lang][index_sid] == string.Empty) return arraysofLang[10][index_sid];
+        if (arraysofLang[index_lang][index_sid] == string.Empty) return English_lang[index_sid];
         else return arraysofLang[index_lang][index_sid];
 
     }

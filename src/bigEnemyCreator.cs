@@ -42,7 +42,7 @@ public class bigEnemyCreator : MonoBehaviour {
 		// Integer Random.Range excludes its maximum, so x falls in [xLeft, xRight) and z in [zDwn,
 		// zUp).
 		Vector3 wantedPos = new Vector3 (Random.Range (xLeft, xRight), 0, Random.Range (zDwn, zUp));
-		Quaternion rotation = Quaternion.Euler(0, 0, 0);
+		Quaternion rotation = Quaternion.identity;
 
 		Instantiate(bigEnemy, wantedPos, rotation);
     }

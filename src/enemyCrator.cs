@@ -31,7 +31,7 @@ public class enemyCrator : MonoBehaviour {
 			// Positions stay at least 14 units inside each edge: 10 from the bounds plus a 4-unit
 			// margin.
 			Vector3 wantedPos = new Vector3(Random.Range(xLeft+4, xRight-4), 0, Random.Range(zDwn+4, zUp-4));
-			Quaternion rotation = Quaternion.Euler(0, 0, 0);
+			Quaternion rotation = Quaternion.identity;
 			
 			asteroids[i] = Instantiate(asteroid, wantedPos, rotation) as GameObject;
 			asteroids[i].GetComponent<Rigidbody>().AddTorque(Vector3.up * Random.Range(100, 200), ForceMode.Acceleration);

@@ -40,7 +40,7 @@ public class enemyCratorLevel2 : MonoBehaviour {
 			// Positions stay at least 14 units inside each edge: 10 from the bounds plus a 4-unit
 			// margin.
 			Vector3 wantedPos = new Vector3(Random.Range(xLeft+4, xRight-4), 0, Random.Range(zDwn+4, zUp-4));
-			Quaternion rotation = Quaternion.Euler(0, 0, 0);
+			Quaternion rotation = Quaternion.identity;
 			
 			GameObject crateObject = Instantiate(asteroid, wantedPos, rotation) as GameObject;
 			// Random.insideUnitSphere gives a random direction with length up to 1, so the push is

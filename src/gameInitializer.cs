@@ -13,8 +13,8 @@ public class gameInitializer : MonoBehaviour {
 	public GameObject ship6;
 	
 	void Start () {
-		Vector3 wantedPos = new Vector3(0, 0, 0);
-		Quaternion rotation = Quaternion.Euler(0, 0, 0);
+		Vector3 wantedPos = Vector3.zero;
+		Quaternion rotation = Quaternion.identity;
 
 		GameObject ship = null;
 		// A selectedShip value outside 1 to 6 leaves ship null at the rename below.
