@@ -1,4 +1,4 @@
-// Jobs 10 to 22: the levels, from the ship's spawn to the end screen.
+// The levels, from the ship's spawn to the end screen.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;

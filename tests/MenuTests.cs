@@ -1,5 +1,4 @@
-// Jobs 1 to 5 and 9: the entrance, the main menu, the menu music, calibration, how to play and
-// the labels' language.
+// The entrance, the main menu, the menu music, calibration, how to play and the labels' language.
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;

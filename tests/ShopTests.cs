@@ -1,4 +1,4 @@
-// Jobs 6 to 8: the ship shop, the level select and the rewarded video.
+// The ship shop, the level select and the rewarded video.
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
